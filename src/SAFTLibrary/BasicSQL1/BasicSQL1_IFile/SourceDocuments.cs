@@ -1,0 +1,68 @@
+using Sections;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace BasicSQL1_IFile
+{
+    public class SourceDocuments
+    {
+        public List<Sections.SalesInvoices> SalesInvoices { get; set; }
+        public List<Sections.MovementOfGoods> MovementOfGoods { get; set; }
+        public List<Sections.WorkingDocuments> WorkingDocuments { get; set; }
+        public List<Sections.Payments> Payments { get; set; }
+
+        public void processChild()
+        {
+            SalesInvoices = Sections.SalesInvoicesSection.processSalesInvoicesInfo();
+            MovementOfGoods = Sections.MovementOfGoodsSection.processMovementOfGoodsInfo();
+            WorkingDocuments = Sections.WorkingDocumentsSection.processWorkingDocumentsInfo();
+            Payments = Sections.PaymentsSection.processPaymentsInfo();
+        }
+
+
+        public void writeElement(XElement xeb)
+        {
+            writeSalesInvoicesElement(xeb);
+            writeMovementOfGoodsElement(xeb);
+            writeWorkingDocumentsElement(xeb);
+            writePaymentsElement(xeb);
+        }
+
+        private void writeSalesInvoicesElement(XElement xeb)
+        {
+            foreach (Sections.SalesInvoices si in SalesInvoices)
+            {
+                XElement x = new XElement("SalesInvoices");
+                xeb.Add(x);
+                si.writeElement(x);
+            }
+        }
+        private void writeMovementOfGoodsElement(XElement xeb)
+        {
+            foreach (Sections.MovementOfGoods mog in MovementOfGoods)
+            {
+                XElement x = new XElement("MovementOfGoods");
+                xeb.Add(x);
+                mog.writeElement(x);
+            }
+        }
+        private void writeWorkingDocumentsElement(XElement xeb)
+        {
+            foreach (Sections.WorkingDocuments wd in WorkingDocuments)
+            {
+                XElement x = new XElement("WorkingDocuments");
+                xeb.Add(x);
+                wd.writeElement(x);
+            }
+        }
+        private void writePaymentsElement(XElement xeb)
+        {
+            foreach (Sections.Payments p in Payments)
+            {
+                XElement x = new XElement("Payments");
+                xeb.Add(x);
+                p.writeElement(x);
+            }
+        }
+    }
+}
