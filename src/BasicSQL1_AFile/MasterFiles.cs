@@ -1,7 +1,7 @@
 namespace BasicSQL1_AFile {
     using System.Collections.Generic;
     using System.Data.SqlClient;
-    using BasicSQL1_AFile.Sections;
+    using Sections;
     using Dapper;
 
     using System.Xml.Linq;

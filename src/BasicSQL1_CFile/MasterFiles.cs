@@ -1,7 +1,7 @@
 namespace BasicSQL1_CFile {
     using System.Collections.Generic;
     using System.Data.SqlClient;
-    using BasicSQL1_CFile.Sections;
+    using Sections;
     using Dapper;
 
     using System.Xml.Linq;

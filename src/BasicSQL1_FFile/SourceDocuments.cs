@@ -1,5 +1,5 @@
 namespace BasicSQL1_FFile {
-    using BasicSQL1_FFile.Sections;
+    using Sections;
     using System.Xml.Linq;
 
     using System.Collections.Generic;
