@@ -64,7 +64,7 @@ namespace Sections
 
         private XElement writeChildSettlementt(XElement xeb)
         {
-            XElement xSettlement = new XElement("Settlementt");
+            XElement xSettlement = new XElement("Settlement");
             xeb.Add(xSettlement);
 
             foreach (var settLine in this.Settlement)

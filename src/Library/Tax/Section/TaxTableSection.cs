@@ -16,7 +16,7 @@ namespace Sections
     	public static List<TaxTable> processTaxTableInfo(){
             using (IDbConnection db = new SqlConnection(sqlConnection))
             {
-               List<TaxTable> taxTable = db.Query<TaxTable>("SELECT * FROM Impostos.TaxTableEntry").ToList();
+               List<TaxTable> taxTable = db.Query<TaxTable>("SELECT * FROM Impostos.TaxTable").ToList();
                foreach (TaxTable t in taxTable)
                {
                    t.processChild();

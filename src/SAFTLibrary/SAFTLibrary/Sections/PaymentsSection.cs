@@ -321,12 +321,17 @@ namespace Sections
             xeb.Add(e1);
             e1 = new XElement("SystemID", SystemID);
             xeb.Add(e1);
+            writeChildDocumentStatus(xeb);
+            writeChildPaymentMethod(xeb);
             e1 = new XElement("SourceID", SourceID);
             xeb.Add(e1);
             e1 = new XElement("SystemEntryDate", SystemEntryDate);
             xeb.Add(e1);
             e1 = new XElement("CustomerID", CustomerID);
             xeb.Add(e1);
+            writeChildLine(xeb);
+            writeChildDocumentTotals(xeb);
+            writeChildWithholdingTax(xeb);
         }
 
         /// <summary>
@@ -486,9 +491,9 @@ namespace Sections
         public void writeElement(XElement xeb)
         {
             XElement e1;
-            e1 = new XElement("WorkStatus", PaymentStatus);
+            e1 = new XElement("PaymentStatus", PaymentStatus);
             xeb.Add(e1);
-            e1 = new XElement("WorkStatusDate", PaymentStatusDate);
+            e1 = new XElement("PaymentStatusDate", PaymentStatusDate);
             xeb.Add(e1);
             e1 = new XElement("Reason", Reason);
             xeb.Add(e1);
