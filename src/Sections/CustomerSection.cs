@@ -113,16 +113,14 @@ namespace Sections
 			}
 			return billingaddress;
 		}
-		private XElement writeChildShipToAddress(XElement xeb)
+		private void writeChildShipToAddress(XElement xeb)
 		{
-			XElement shiptoaddress = new XElement("ShipToAddress");
-			xeb.Add(shiptoaddress);
-
 			foreach (ShipToAddress sTA in this.ShipToAddress)
 			{
+				XElement shiptoaddress = new XElement("ShipToAddress");
+				xeb.Add(shiptoaddress);
 				sTA.writeElement(shiptoaddress);
 			}
-			return shiptoaddress;
 		}
 	}
 

@@ -63,15 +63,14 @@ namespace Sections
 			xeb.Add(elem);
 			writeChildJournal(xeb);
 		}
-		private XElement writeChildJournal(XElement xeb)
+		private void writeChildJournal(XElement xeb)
 		{
-			XElement journal = new XElement("Journal");
-			xeb.Add(journal);
 			foreach (Journal trans in this.Journal)
 			{
+				XElement journal = new XElement("Journal");
+				xeb.Add(journal);
 				trans.writeElement(journal);
 			}
-			return journal;
 		}
 	}
 
@@ -112,15 +111,14 @@ namespace Sections
 			xeb.Add(elem);
 			writeChildTransaction(xeb);
 		}
-		private XElement writeChildTransaction(XElement xeb)
+		private void writeChildTransaction(XElement xeb)
 		{
-			XElement transaction = new XElement("Transaction");
-			xeb.Add(transaction);
 			foreach (Transaction trans in this.Transaction)
 			{
+				XElement transaction = new XElement("Transaction");
+				xeb.Add(transaction);
 				trans.writeElement(transaction);
 			}
-			return transaction;
 		}
 	}
 
@@ -227,27 +225,23 @@ namespace Sections
 			writeChildDebitLine(xeb);
 			writeChildCreditLine(xeb);
 		}
-		private XElement writeChildDebitLine(XElement xeb)
+		private void writeChildDebitLine(XElement xeb)
 		{
-			XElement debitline = new XElement("DebitLine");
-			xeb.Add(debitline);
-
 			foreach (DebitLine element in this.DebitLine)
 			{
+				XElement debitline = new XElement("DebitLine");
+				xeb.Add(debitline);
 				element.writeElement(debitline);
 			}
-			return debitline;
 		}
-		private XElement writeChildCreditLine(XElement xeb)
+		private void writeChildCreditLine(XElement xeb)
 		{
-			XElement creditline = new XElement("CreditLine");
-			xeb.Add(creditline);
-
 			foreach (CreditLine element in this.CreditLine)
 			{
+				XElement creditline = new XElement("CreditLine");
+				xeb.Add(creditline);
 				element.writeElement(creditline);
 			}
-			return creditline;
 		}
 	}
 

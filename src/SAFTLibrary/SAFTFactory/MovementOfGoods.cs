@@ -58,15 +58,14 @@ namespace Sections
         /// Escrever os valores da tabela StockMovement no ficheiro XML
         /// </summary>
         /// <param name="xeb">Variável XElement de MovementOfGoods</param>
-        private XElement writeChildStockMovement(XElement xeb)
+        private void writeChildStockMovement(XElement xeb)
         {
-            var xee = new XElement("StockMovement");
-            xeb.Add(xee);
             foreach (var c in this.StockMovement)
             {
+                var xee = new XElement("StockMovement");
+                xeb.Add(xee);
                 c.writeElement(xee);
             }
-            return xee;
         }
     }
 }

@@ -222,15 +222,14 @@ namespace Sections
         /// Escrever os valores da tabela Line no ficheiro XML
         /// </summary>
         /// <param name="xeb">Variável XElement da StockMovement</param>
-        private XElement writeChildLine(XElement xeb)
+        private void writeChildLine(XElement xeb)
         {
-            var xee = new XElement("Line");
-            xeb.Add(xee);
             foreach (var c in this.Line)
             {
+                var xee = new XElement("Line");
+                xeb.Add(xee);
                 c.writeElement(xee);
             }
-            return xee;
         }
 
         /// <summary>

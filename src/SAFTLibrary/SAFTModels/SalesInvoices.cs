@@ -71,17 +71,14 @@ namespace Sections
             this.writeChildInvoice(xeb);
         }
 
-        private XElement writeChildInvoice(XElement xeb)
+        private void writeChildInvoice(XElement xeb)
         {
-            XElement xGeneralLedgerEntries = new XElement("Invoice");
-            xeb.Add(xGeneralLedgerEntries);
-
             foreach (var aLine in this.Invoice)
             {
+                XElement xGeneralLedgerEntries = new XElement("Invoice");
+                xeb.Add(xGeneralLedgerEntries);
                 aLine.writeElement(xGeneralLedgerEntries);
             }
-
-            return xGeneralLedgerEntries;
         }
     }
 
@@ -305,17 +302,14 @@ namespace Sections
             return xShipFrom;
         }
 
-        private XElement writeChildLine(XElement xeb)
+        private void writeChildLine(XElement xeb)
         {
-            XElement xLine = new XElement("Line");
-            xeb.Add(xLine);
-
             foreach (var line in this.Line)
             {
+                XElement xLine = new XElement("Line");
+                xeb.Add(xLine);
                 line.writeElement(xLine);
             }
-
-            return xLine;
         }
 
         private XElement writeChildDocumentTotals(XElement xeb)
@@ -331,17 +325,14 @@ namespace Sections
             return xDocumentTotals;
         }
 
-        private XElement writeChildWithholdingTax(XElement xeb)
+        private void writeChildWithholdingTax(XElement xeb)
         {
-            XElement xDocumentTotals = new XElement("WithholdingTax");
-            xeb.Add(xDocumentTotals);
-
             foreach (var withholdingTax in this.WithholdingTax)
             {
+                XElement xDocumentTotals = new XElement("WithholdingTax");
+                xeb.Add(xDocumentTotals);
                 withholdingTax.writeElement(xDocumentTotals);
             }
-
-            return xDocumentTotals;
         }
     }
 

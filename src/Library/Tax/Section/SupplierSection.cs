@@ -106,15 +106,14 @@ namespace Sections
             return xebChild;
         }
         
-        XElement writeChildShipFromAddress(XElement xeb)
+        void writeChildShipFromAddress(XElement xeb)
         {
-            XElement xebChild = new XElement("ShipFromAddress");
-            xeb.Add(xebChild);
             foreach (ShipFromAddress sfa in this.ShipFromAddress)
             {
+                XElement xebChild = new XElement("ShipFromAddress");
+                xeb.Add(xebChild);
                 sfa.writeElement(xebChild);
             }
-            return xebChild;
         }   
     }
 

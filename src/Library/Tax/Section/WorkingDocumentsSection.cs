@@ -65,15 +65,14 @@ namespace Sections
             writeChildWorkDocument(xeb);
         }
 
-        XElement writeChildWorkDocument(XElement xeb)
+        void writeChildWorkDocument(XElement xeb)
         {
-            XElement xebChild = new XElement("WorkDocument");
-            xeb.Add(xebChild);
             foreach (WorkDocument wd in this.WorkDocument)
             {
+                XElement xebChild = new XElement("WorkDocument");
+                xeb.Add(xebChild);
                 wd.writeElement(xebChild);
             }
-            return xebChild;
         }      
     }
 
@@ -179,15 +178,14 @@ namespace Sections
             return xebChild;
         }
 
-        XElement writeChildLine(XElement xeb)
+        void writeChildLine(XElement xeb)
         {
-            XElement xebChild = new XElement("Line");
-            xeb.Add(xebChild);
             foreach (Line l in this.Line)
             {
+                XElement xebChild = new XElement("Line");
+                xeb.Add(xebChild);
                 l.writeElement(xebChild);
             }
-            return xebChild;
         }
         
         XElement writeChildDocumentTotals(XElement xeb)

@@ -209,15 +209,14 @@ namespace Sections
         /// Writes the OrderReferences element
         /// </summary>
         /// <param name="xeb">Element to which the OrderReferences element will be added..</param>
-        private XElement writeChildOrderReferences(XElement xeb)
+        private void writeChildOrderReferences(XElement xeb)
         {
-            XElement e1 = new XElement("OrderReferences");
-            xeb.Add(e1);
             foreach (OrderReferences oR in OrderReferences)
             {
+                XElement e1 = new XElement("OrderReferences");
+                xeb.Add(e1);
                 oR.writeElement(e1);
             }
-            return e1;
         }
 
         /// <summary>

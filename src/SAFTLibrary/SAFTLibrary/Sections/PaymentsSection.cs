@@ -118,15 +118,14 @@ namespace Sections
         /// Writes the Payment element
         /// </summary>
         /// <param name="xeb">Element to which the Payment element will be added..</param>
-        private XElement writeChildWorkDocument(XElement xeb)
+        private void writeChildWorkDocument(XElement xeb)
         {
-            XElement e1 = new XElement("Payment");
-            xeb.Add(e1);
             foreach(Payments_Payment p in Payment)
             {
+                XElement e1 = new XElement("Payment");
+                xeb.Add(e1);
                 p.writeElement(e1);
             }
-            return e1;
         }
     }
     /// <summary>
@@ -353,30 +352,28 @@ namespace Sections
         /// Writes the PaymentMethod element
         /// </summary>
         /// <param name="xeb">Element to which the PaymentMethod element will be added..</param>
-        private XElement writeChildPaymentMethod(XElement xeb)
+        private void writeChildPaymentMethod(XElement xeb)
         {
-            XElement e1 = new XElement("PaymentMethod");
-            xeb.Add(e1);
             foreach (PaymentMethod pM in PaymentMethod)
             {
+                XElement e1 = new XElement("PaymentMethod");
+                xeb.Add(e1);
                 pM.writeElement(e1);
             }
-            return e1;
         }
 
         /// <summary>
         /// Writes the Line element
         /// </summary>
         /// <param name="xeb">Element to which the Line element will be added..</param>
-        private XElement writeChildLine(XElement xeb)
+        private void writeChildLine(XElement xeb)
         {
-            XElement e1 = new XElement("Line");
-            xeb.Add(e1);
             foreach (Payments_Line l in Line)
             {
+                XElement e1 = new XElement("Line");
+                xeb.Add(e1);
                 l.writeElement(e1);
             }
-            return e1;
         }
 
         /// <summary>
@@ -398,15 +395,14 @@ namespace Sections
         /// Writes the WithholdingTax element
         /// </summary>
         /// <param name="xeb">Element to which the WithholdingTax element will be added..</param>
-        private XElement writeChildWithholdingTax(XElement xeb)
+        private void writeChildWithholdingTax(XElement xeb)
         {
-            XElement e1 = new XElement("WithholdingTax");
-            xeb.Add(e1);
             foreach (WithholdingTax wT in WithholdingTax)
             {
+                XElement e1 = new XElement("WithholdingTax");
+                xeb.Add(e1);
                 wT.writeElement(e1);
             }
-            return e1;
         }
 
     }
@@ -692,15 +688,14 @@ namespace Sections
         /// Writes the SourceDocumentID element
         /// </summary>
         /// <param name="xeb">Element to which the SourceDocumentID element will be added..</param>
-        private XElement writeChildSourceDocumentID(XElement xeb)
+        private void writeChildSourceDocumentID(XElement xeb)
         {
-            XElement e1 = new XElement("SourceDocumentID");
-            xeb.Add(e1);
             foreach (SourceDocumentID sD in SourceDocumentID)
             {
+                XElement e1 = new XElement("SourceDocumentID");
+                xeb.Add(e1);
                 sD.writeElement(e1);
             }
-            return e1;
         }
 
         /// <summary>

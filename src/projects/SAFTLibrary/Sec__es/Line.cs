@@ -146,34 +146,24 @@ namespace Sections {
         }
 
 
-        private XElement writeChildOrderReferences(XElement xeb)
+        private void writeChildOrderReferences(XElement xeb)
         {
-            XElement xm = new XElement("OrderReferences");
-            xeb.Add(xm);
-
-
             foreach (var item in this.OrderReferences)
             {
+                XElement xm = new XElement("OrderReferences");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-
-            return xm;
         }
 
-        private XElement writeChildReferences(XElement xeb)
+        private void writeChildReferences(XElement xeb)
         {
-            XElement xm = new XElement("References");
-            xeb.Add(xm);
-
-
             foreach (var item in this.References)
             {
+                XElement xm = new XElement("References");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-
-            return xm;
         }
 
 

@@ -93,30 +93,24 @@ namespace Sections
             return xm;
         }
 
-        private XElement writeChildSettlementt(XElement xeb)
+        private void writeChildSettlementt(XElement xeb)
         {
-            XElement xm = new XElement("Settlement");
-            xeb.Add(xm);
-
             foreach (var item in this.Settlement)
             {
+                XElement xm = new XElement("Settlement");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-            return xm;
         }
 
-        private XElement writeChildPayment(XElement xeb)
+        private void writeChildPayment(XElement xeb)
         {
-            XElement xm = new XElement("Payment");
-            xeb.Add(xm);
-
             foreach (var item in this.Payment)
             {
+                XElement xm = new XElement("Payment");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-            return xm;
         }
 
     }

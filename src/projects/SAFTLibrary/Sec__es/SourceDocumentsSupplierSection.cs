@@ -105,19 +105,14 @@ namespace Sections
         }
 
 
-        private XElement writeChildInvoice(XElement xeb)
+        private void writeChildInvoice(XElement xeb)
         {
-            XElement xm = new XElement("Invoice");
-            xeb.Add(xm);
-
-
             foreach (var item in this.Invoice)
             {
+                XElement xm = new XElement("Invoice");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-
-            return xm;
         }
 
     }
