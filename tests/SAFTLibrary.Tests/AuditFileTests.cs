@@ -29,6 +29,12 @@ namespace SAFTLibrary.Tests
             return doc.XPathSelectElement(path)?.Value;
         }
 
+        // One value for each element that the path selects: its child's, or its own text
+        private static string[] values(XDocument doc, string path, string child = null)
+        {
+            return doc.XPathSelectElements(path).Select(e => child == null ? e.Value : e.Element(child).Value).ToArray();
+        }
+
         private static void assertHeader(XDocument doc)
         {
             Assert.Equal("Empresa Exemplo Lda", value(doc, "/AuditFile/Header/CompanyName"));
@@ -43,9 +49,9 @@ namespace SAFTLibrary.Tests
             assertHeader(doc);
             Assert.Equal(2, count(doc, "/AuditFile/MasterFiles/Supplier"));
             Assert.Equal("Coimbra", value(doc, "/AuditFile/MasterFiles/Supplier[1]/BillingAddress/City"));
-            Assert.Equal(new[] { "Aveiro", "Evora" }, doc.XPathSelectElements("/AuditFile/MasterFiles/Supplier[1]/ShipFromAddress").Select(e => e.Value));
+            Assert.Equal(new[] { "Aveiro", "Evora" }, values(doc, "/AuditFile/MasterFiles/Supplier[1]/ShipFromAddress"));
             Assert.Equal(1, count(doc, "/AuditFile/MasterFiles/TaxTable"));
-            Assert.Equal(new[] { "NOR", "RED" }, doc.XPathSelectElements("/AuditFile/MasterFiles/TaxTable/TaxTableEntry/TaxCode").Select(e => e.Value));
+            Assert.Equal(new[] { "NOR", "RED" }, values(doc, "/AuditFile/MasterFiles/TaxTable/TaxTableEntry/TaxCode"));
             Assert.Equal(2, count(doc, "/AuditFile/SourceDocuments/Invoices/Invoice"));
             Assert.Equal("FC 2026/2", value(doc, "/AuditFile/SourceDocuments/Invoices/Invoice[2]/InvoiceNo"));
             Assert.Equal("USD", value(doc, "/AuditFile/SourceDocuments/Invoices/Invoice[1]/DocumentTotals/Currency/CurrencyCode"));
@@ -59,15 +65,15 @@ namespace SAFTLibrary.Tests
             assertHeader(doc);
             Assert.Equal("Depositos a ordem", value(doc, "/AuditFile/MasterFiles/GeneralLedgerAccounts/Account[2]/AccountDescription"));
             Assert.Equal("CUST2", value(doc, "/AuditFile/MasterFiles/Customer[2]/CustomerID"));
-            Assert.Equal(new[] { "Braga", "Faro" }, doc.XPathSelectElements("/AuditFile/MasterFiles/Customer[1]/ShipToAddress").Select(e => e.Value));
+            Assert.Equal(new[] { "Braga", "Faro" }, values(doc, "/AuditFile/MasterFiles/Customer[1]/ShipToAddress"));
             Assert.Equal("SUP2", value(doc, "/AuditFile/MasterFiles/Supplier[2]/SupplierID"));
             Assert.Equal(2, count(doc, "/AuditFile/GeneralLedgerEntries/Journal"));
             Assert.Equal("Compras", value(doc, "/AuditFile/GeneralLedgerEntries/Journal[2]/Description"));
             Assert.Equal("2026-01-06 J2 1", value(doc, "/AuditFile/GeneralLedgerEntries/Journal[2]/Transaction/TransactionID"));
-            Assert.Equal(new[] { "2026-01-05 J1 1", "2026-01-07 J1 2" }, doc.XPathSelectElements("/AuditFile/GeneralLedgerEntries/Journal[1]/Transaction").Select(e => e.Element("TransactionID").Value));
+            Assert.Equal(new[] { "2026-01-05 J1 1", "2026-01-07 J1 2" }, values(doc, "/AuditFile/GeneralLedgerEntries/Journal[1]/Transaction", "TransactionID"));
             var lines = "/AuditFile/GeneralLedgerEntries/Journal[1]/Transaction[1]/Lines";
-            Assert.Equal(new[] { "150.00", "50.00" }, doc.XPathSelectElements(lines + "/DebitLine").Select(e => e.Element("DebitAmount").Value));
-            Assert.Equal(new[] { "170.00", "30.00" }, doc.XPathSelectElements(lines + "/CreditLine").Select(e => e.Element("CreditAmount").Value));
+            Assert.Equal(new[] { "150.00", "50.00" }, values(doc, lines + "/DebitLine", "DebitAmount"));
+            Assert.Equal(new[] { "170.00", "30.00" }, values(doc, lines + "/CreditLine", "CreditAmount"));
         }
 
         [Fact]
@@ -80,8 +86,8 @@ namespace SAFTLibrary.Tests
             Assert.Equal(2, count(doc, "/AuditFile/GeneralLedgerEntries/Journal"));
             var invoices = "/AuditFile/SourceDocuments/SalesInvoices/Invoice";
             Assert.Equal(2, count(doc, invoices));
-            Assert.Equal(new[] { "SRV1" }, doc.XPathSelectElements(invoices + "[1]/Line[2]/ProductCode").Select(e => e.Value));
-            Assert.Equal(new[] { "FT A/2" }, doc.XPathSelectElements(invoices + "[2]/InvoiceNo").Select(e => e.Value));
+            Assert.Equal(new[] { "SRV1" }, values(doc, invoices + "[1]/Line[2]/ProductCode"));
+            Assert.Equal(new[] { "FT A/2" }, values(doc, invoices + "[2]/InvoiceNo"));
             Assert.Equal(1, count(doc, invoices + "[2]/Line"));
             Assert.Equal(2, count(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument"));
             Assert.Equal("N", value(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/DocumentStatus/WorkStatus"));
@@ -104,7 +110,7 @@ namespace SAFTLibrary.Tests
             Assert.Equal("N", value(doc, movements + "[1]/DocumentStatus/MovementStatus"));
             Assert.Equal("Setubal", value(doc, movements + "[1]/ShipTo/ShipToAddress/City"));
             Assert.Equal(2, count(doc, movements + "[1]/Line"));
-            Assert.Equal(new[] { "NE B/1", "NE B/2" }, doc.XPathSelectElements(movements + "[1]/Line[1]/OrderReferences").Select(e => e.Element("OriginatingON").Value));
+            Assert.Equal(new[] { "NE B/1", "NE B/2" }, values(doc, movements + "[1]/Line[1]/OrderReferences", "OriginatingON"));
             Assert.Equal("FT A/1", value(doc, "/AuditFile/SourceDocuments/SalesInvoices/Invoice[1]/InvoiceNo"));
             Assert.Equal("OR A/1", value(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/DocumentNumber"));
         }
@@ -135,12 +141,12 @@ namespace SAFTLibrary.Tests
             payment += "[1]";
             Assert.Equal("N", value(doc, payment + "/DocumentStatus/PaymentStatus"));
             Assert.Equal("2026-01-10T10:00:00", value(doc, payment + "/DocumentStatus/PaymentStatusDate"));
-            Assert.Equal(new[] { "NU", "TB" }, doc.XPathSelectElements(payment + "/PaymentMethod").Select(e => e.Element("PaymentMechanism").Value));
+            Assert.Equal(new[] { "NU", "TB" }, values(doc, payment + "/PaymentMethod", "PaymentMechanism"));
             Assert.Equal(2, count(doc, payment + "/Line"));
-            Assert.Equal(new[] { "FT A/1", "FT A/2" }, doc.XPathSelectElements(payment + "/Line[1]/SourceDocumentID").Select(e => e.Element("OriginatingON").Value));
+            Assert.Equal(new[] { "FT A/1", "FT A/2" }, values(doc, payment + "/Line[1]/SourceDocumentID", "OriginatingON"));
             Assert.Equal("184.50", value(doc, payment + "/DocumentTotals/GrossTotal"));
             Assert.Equal("3.00", value(doc, payment + "/DocumentTotals/Settlement/SettlementAmount"));
-            Assert.Equal(new[] { "7.00", "2.00" }, doc.XPathSelectElements(payment + "/WithholdingTax").Select(e => e.Element("WithholdingTaxAmount").Value));
+            Assert.Equal(new[] { "7.00", "2.00" }, values(doc, payment + "/WithholdingTax", "WithholdingTaxAmount"));
             var names = doc.XPathSelectElement(payment).Elements().Select(e => e.Name.LocalName).Distinct();
             Assert.Equal(new[] { "PaymentRefNo", "Period", "TransactionID", "TransactionDate", "PaymentType", "Description", "SystemID", "DocumentStatus",
                 "PaymentMethod", "SourceID", "SystemEntryDate", "CustomerID", "Line", "DocumentTotals", "WithholdingTax" }, names);
@@ -155,12 +161,12 @@ namespace SAFTLibrary.Tests
             Assert.Equal("Caixa", value(doc, "/AuditFile/MasterFiles/GeneralLedgerAccounts/Account[1]/AccountDescription"));
             var invoice = "/AuditFile/SourceDocuments/SalesInvoices/Invoice[1]";
             Assert.Equal("N", value(doc, invoice + "/DocumentStatus/InvoiceStatus"));
-            Assert.Equal(new[] { "NE A/1", "NE A/2" }, doc.XPathSelectElements(invoice + "/Line[1]/OrderReferences").Select(e => e.Element("OriginatingON").Value));
-            Assert.Equal(new[] { "FT A/0", "FT A/00" }, doc.XPathSelectElements(invoice + "/Line[1]/References").Select(e => e.Element("Reference").Value));
+            Assert.Equal(new[] { "NE A/1", "NE A/2" }, values(doc, invoice + "/Line[1]/OrderReferences", "OriginatingON"));
+            Assert.Equal(new[] { "FT A/0", "FT A/00" }, values(doc, invoice + "/Line[1]/References", "Reference"));
             Assert.Equal("23", value(doc, invoice + "/Line[1]/Tax/TaxPercentage"));
-            Assert.Equal(new[] { "1.00", "2.00" }, doc.XPathSelectElements(invoice + "/DocumentTotals/Settlement").Select(e => e.Element("SettlementAmount").Value));
-            Assert.Equal(new[] { "NU", "CC" }, doc.XPathSelectElements(invoice + "/DocumentTotals/Payment").Select(e => e.Element("PaymentMechanism").Value));
-            Assert.Equal(new[] { "IRS", "IS" }, doc.XPathSelectElements(invoice + "/WithholdingTax").Select(e => e.Element("WithholdingTaxType").Value));
+            Assert.Equal(new[] { "1.00", "2.00" }, values(doc, invoice + "/DocumentTotals/Settlement", "SettlementAmount"));
+            Assert.Equal(new[] { "NU", "CC" }, values(doc, invoice + "/DocumentTotals/Payment", "PaymentMechanism"));
+            Assert.Equal(new[] { "IRS", "IS" }, values(doc, invoice + "/WithholdingTax", "WithholdingTaxType"));
         }
 
         [Fact]
