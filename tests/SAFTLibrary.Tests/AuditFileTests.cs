@@ -86,8 +86,8 @@ namespace SAFTLibrary.Tests
             Assert.Equal(2, count(doc, "/AuditFile/GeneralLedgerEntries/Journal"));
             var invoices = "/AuditFile/SourceDocuments/SalesInvoices/Invoice";
             Assert.Equal(2, count(doc, invoices));
-            Assert.Equal(new[] { "SRV1" }, values(doc, invoices + "[1]/Line[2]/ProductCode"));
-            Assert.Equal(new[] { "FT A/2" }, values(doc, invoices + "[2]/InvoiceNo"));
+            Assert.Equal("SRV1", value(doc, invoices + "[1]/Line[2]/ProductCode"));
+            Assert.Equal("FT A/2", value(doc, invoices + "[2]/InvoiceNo"));
             Assert.Equal(1, count(doc, invoices + "[2]/Line"));
             Assert.Equal(2, count(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument"));
             Assert.Equal("N", value(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/DocumentStatus/WorkStatus"));
