@@ -87,6 +87,8 @@ namespace Sections
 			xeb.Add(elem);
 			elem = new XElement("GroupingCategory", GroupingCategory);
 			xeb.Add(elem);
+			elem = new XElement("GroupingCode", GroupingCode);
+			xeb.Add(elem);
 		}
 	}
 }

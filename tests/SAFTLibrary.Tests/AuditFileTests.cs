@@ -55,6 +55,7 @@ namespace SAFTLibrary.Tests
             Assert.Equal(2, count(doc, "/AuditFile/SourceDocuments/Invoices/Invoice"));
             Assert.Equal("FC 2026/2", value(doc, "/AuditFile/SourceDocuments/Invoices/Invoice[2]/InvoiceNo"));
             Assert.Equal("USD", value(doc, "/AuditFile/SourceDocuments/Invoices/Invoice[1]/DocumentTotals/Currency/CurrencyCode"));
+            Assert.Equal(0, count(doc, "/AuditFile/SourceDocuments/Invoices/Invoice[2]/DocumentTotals/Currency"));
         }
 
         [Fact]
@@ -64,6 +65,7 @@ namespace SAFTLibrary.Tests
 
             assertHeader(doc);
             Assert.Equal("Depositos a ordem", value(doc, "/AuditFile/MasterFiles/GeneralLedgerAccounts/Account[2]/AccountDescription"));
+            Assert.Equal("1", value(doc, "/AuditFile/MasterFiles/GeneralLedgerAccounts/Account[2]/GroupingCode"));
             Assert.Equal("CUST2", value(doc, "/AuditFile/MasterFiles/Customer[2]/CustomerID"));
             Assert.Equal(new[] { "Braga", "Faro" }, values(doc, "/AuditFile/MasterFiles/Customer[1]/ShipToAddress"));
             Assert.Equal("SUP2", value(doc, "/AuditFile/MasterFiles/Supplier[2]/SupplierID"));
@@ -92,6 +94,7 @@ namespace SAFTLibrary.Tests
             Assert.Equal(2, count(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument"));
             Assert.Equal("N", value(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/DocumentStatus/WorkStatus"));
             Assert.Equal("SRV1", value(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/Line[2]/ProductCode"));
+            Assert.Equal(0, count(doc, "/AuditFile/SourceDocuments/WorkingDocuments/WorkDocument[1]/DocumentTotals/Currency"));
             Assert.Equal("RC A/2", value(doc, "/AuditFile/SourceDocuments/Payments/Payment[2]/PaymentRefNo"));
         }
 
@@ -109,6 +112,7 @@ namespace SAFTLibrary.Tests
             Assert.Equal("GT A/2", value(doc, movements + "[2]/DocumentNumber"));
             Assert.Equal("N", value(doc, movements + "[1]/DocumentStatus/MovementStatus"));
             Assert.Equal("Setubal", value(doc, movements + "[1]/ShipTo/ShipToAddress/City"));
+            Assert.Equal("Sines", value(doc, movements + "[1]/ShipFrom/ShipFromAddress/City"));
             Assert.Equal(2, count(doc, movements + "[1]/Line"));
             Assert.Equal(new[] { "NE B/1", "NE B/2" }, values(doc, movements + "[1]/Line[1]/OrderReferences", "OriginatingON"));
             Assert.Equal("FT A/1", value(doc, "/AuditFile/SourceDocuments/SalesInvoices/Invoice[1]/InvoiceNo"));
@@ -138,9 +142,12 @@ namespace SAFTLibrary.Tests
             Assert.Equal(2, count(doc, "/AuditFile/MasterFiles/Customer"));
             var payment = "/AuditFile/SourceDocuments/Payments/Payment";
             Assert.Equal(2, count(doc, payment));
+            Assert.Equal(0, count(doc, payment + "[2]/DocumentTotals/Settlement"));
+            Assert.Equal(0, count(doc, payment + "/DocumentTotals/Currency"));
             payment += "[1]";
             Assert.Equal("N", value(doc, payment + "/DocumentStatus/PaymentStatus"));
             Assert.Equal("2026-01-10T10:00:00", value(doc, payment + "/DocumentStatus/PaymentStatusDate"));
+            Assert.Equal("P", value(doc, payment + "/DocumentStatus/SourcePayment"));
             Assert.Equal(new[] { "NU", "TB" }, values(doc, payment + "/PaymentMethod", "PaymentMechanism"));
             Assert.Equal(2, count(doc, payment + "/Line"));
             Assert.Equal(new[] { "FT A/1", "FT A/2" }, values(doc, payment + "/Line[1]/SourceDocumentID", "OriginatingON"));
@@ -161,6 +168,9 @@ namespace SAFTLibrary.Tests
             Assert.Equal("Caixa", value(doc, "/AuditFile/MasterFiles/GeneralLedgerAccounts/Account[1]/AccountDescription"));
             var invoice = "/AuditFile/SourceDocuments/SalesInvoices/Invoice[1]";
             Assert.Equal("N", value(doc, invoice + "/DocumentStatus/InvoiceStatus"));
+            Assert.Equal("Tomar", value(doc, invoice + "/ShipFrom/ShipFromAddress/City"));
+            Assert.Equal(0, count(doc, invoice + "/FK_SalesInvoices"));
+            Assert.Equal(0, count(doc, invoice + "/DocumentTotals/Currency"));
             Assert.Equal(new[] { "NE A/1", "NE A/2" }, values(doc, invoice + "/Line[1]/OrderReferences", "OriginatingON"));
             Assert.Equal(new[] { "FT A/0", "FT A/00" }, values(doc, invoice + "/Line[1]/References", "Reference"));
             Assert.Equal("23", value(doc, invoice + "/Line[1]/Tax/TaxPercentage"));

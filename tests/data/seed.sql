@@ -7,8 +7,8 @@ INSERT INTO cabecalho.CompanyAddress (PrimaryKey, StreetName, City, PostalCode, 
 VALUES ('CA1', 'Rua Augusta', 'Lisboa', '1100-053', 'PT', 'H1');
 
 INSERT INTO CodigodeContas.GeneralLedgerAccounts (PrimaryKey) VALUES ('GLA1');
-INSERT INTO CodigodeContas.Account (PrimaryKey, AccountID, AccountDescription, FK_GeneralLedgerAccounts)
-VALUES ('AC1', '11', 'Caixa', 'GLA1'), ('AC2', '12', 'Depositos a ordem', 'GLA1');
+INSERT INTO CodigodeContas.Account (PrimaryKey, AccountID, AccountDescription, GroupingCategory, GroupingCode, FK_GeneralLedgerAccounts)
+VALUES ('AC1', '11', 'Caixa', 'GA', NULL, 'GLA1'), ('AC2', '12', 'Depositos a ordem', 'GM', '1', 'GLA1');
 
 INSERT INTO Clientes.Customer (PrimaryKey, CustomerID, CustomerTaxID, CompanyName)
 VALUES ('C1', 'CUST1', '123456789', 'Cliente Um'), ('C2', 'CUST2', '987654321', 'Cliente Dois');
@@ -44,6 +44,8 @@ INSERT INTO DocumentosdeVenda.SalesInvoices (PrimaryKey, NumberOfEntries, TotalD
 INSERT INTO DocumentosdeVenda.Invoice (PrimaryKey, InvoiceNo, InvoiceDate, CustomerID, FK_SalesInvoices)
 VALUES ('I1', 'FT A/1', '2026-01-05', 'CUST1', 'SIS1'), ('I2', 'FT A/2', '2026-01-07', 'CUST2', 'SIS1');
 INSERT INTO DocumentosdeVenda.DocumentStatus (PrimaryKey, InvoiceStatus, FK_Invoice) VALUES ('IS1', 'N', 'I1'), ('IS2', 'A', 'I2');
+INSERT INTO DocumentosdeVenda.ShipFrom (PrimaryKey, DeliveryID, FK_Invoice) VALUES ('IF1', 'ENV1', 'I1');
+INSERT INTO DocumentosdeVenda.Address (PrimaryKey, City, FK_ShipFrom) VALUES ('IA1', 'Tomar', 'IF1');
 INSERT INTO DocumentosdeVenda.Line (PrimaryKey, LineNumber, ProductCode, CreditAmount, FK_Invoice)
 VALUES ('IL1', '1', 'PRD1', '100.00', 'I1'), ('IL2', '2', 'SRV1', '50.00', 'I1'), ('IL3', '1', 'PRD1', '30.00', 'I2');
 INSERT INTO DocumentosdeVenda.OrderReferences (PrimaryKey, OriginatingON, FK_Line) VALUES ('IO1', 'NE A/1', 'IL1'), ('IO2', 'NE A/2', 'IL1');
@@ -62,6 +64,8 @@ VALUES ('SM1', 'GT A/1', 'GT', 'MG1'), ('SM2', 'GT A/2', 'GR', 'MG1');
 INSERT INTO DocumentosdeMovimentaçãodeMercadorias.DocumentStatus (PrimaryKey, MovementStatus, FK_StockMovement) VALUES ('MS1', 'N', 'SM1');
 INSERT INTO DocumentosdeMovimentaçãodeMercadorias.ShipTo (PrimaryKey, DeliveryID, FK_StockMovement) VALUES ('MT1', 'ENT1', 'SM1');
 INSERT INTO DocumentosdeMovimentaçãodeMercadorias.Address (PrimaryKey, City, FK_ShipTo) VALUES ('MA1', 'Setubal', 'MT1');
+INSERT INTO DocumentosdeMovimentaçãodeMercadorias.ShipFrom (PrimaryKey, DeliveryID, FK_StockMovement) VALUES ('MF1', 'ENV2', 'SM1');
+INSERT INTO DocumentosdeMovimentaçãodeMercadorias.Address (PrimaryKey, City, FK_ShipFrom) VALUES ('MA2', 'Sines', 'MF1');
 INSERT INTO DocumentosdeMovimentaçãodeMercadorias.Line (PrimaryKey, LineNumber, ProductCode, FK_StockMovement)
 VALUES ('ML1', '1', 'PRD1', 'SM1'), ('ML2', '2', 'SRV1', 'SM1'), ('ML3', '1', 'PRD1', 'SM2');
 INSERT INTO DocumentosdeMovimentaçãodeMercadorias.OrderReferences (PrimaryKey, OriginatingON, FK_Line) VALUES ('MO1', 'NE B/1', 'ML1'), ('MO2', 'NE B/2', 'ML1');
@@ -77,15 +81,16 @@ INSERT INTO DocumentosdeConferenciadeEntrega.DocumentTotals (PrimaryKey, GrossTo
 INSERT INTO DocumentosdeRecibosEmitidos.Payments (PrimaryKey, NumberOfEntries, TotalCredit) VALUES ('PS1', '2', '214.50');
 INSERT INTO DocumentosdeRecibosEmitidos.Payment (PrimaryKey, PaymentRefNo, PaymentType, CustomerID, FK_Payments)
 VALUES ('PY1', 'RC A/1', 'RC', 'CUST1', 'PS1'), ('PY2', 'RC A/2', 'RC', 'CUST2', 'PS1');
-INSERT INTO DocumentosdeRecibosEmitidos.DocumentStatus (PrimaryKey, PaymentStatus, PaymentStatusDate, FK_Payment)
-VALUES ('PD1', 'N', '2026-01-10T10:00:00', 'PY1');
+INSERT INTO DocumentosdeRecibosEmitidos.DocumentStatus (PrimaryKey, PaymentStatus, PaymentStatusDate, SourcePayment, FK_Payment)
+VALUES ('PD1', 'N', '2026-01-10T10:00:00', 'P', 'PY1');
 INSERT INTO DocumentosdeRecibosEmitidos.PaymentMethod (PrimaryKey, PaymentMechanism, PaymentAmount, FK_Payment)
 VALUES ('PM1', 'NU', '100.00', 'PY1'), ('PM2', 'TB', '84.50', 'PY1');
 INSERT INTO DocumentosdeRecibosEmitidos.Line (PrimaryKey, LineNumber, CreditAmount, FK_Payment)
 VALUES ('PL1', '1', '150.00', 'PY1'), ('PL2', '2', '34.50', 'PY1');
 INSERT INTO DocumentosdeRecibosEmitidos.SourceDocumentID (PrimaryKey, OriginatingON, InvoiceDate, FK_Line)
 VALUES ('PSD1', 'FT A/1', '2026-01-05', 'PL1'), ('PSD2', 'FT A/2', '2026-01-07', 'PL1');
-INSERT INTO DocumentosdeRecibosEmitidos.DocumentTotals (PrimaryKey, NetTotal, GrossTotal, FK_Payment) VALUES ('PT1', '150.00', '184.50', 'PY1');
+INSERT INTO DocumentosdeRecibosEmitidos.DocumentTotals (PrimaryKey, NetTotal, GrossTotal, FK_Payment) VALUES ('PT1', '150.00', '184.50', 'PY1'),
+       ('PT2', '30.00', '30.00', 'PY2');
 INSERT INTO DocumentosdeRecibosEmitidos.Settlement (PrimaryKey, SettlementAmount, FK_DocumentTotals) VALUES ('PSE1', '3.00', 'PT1');
 INSERT INTO DocumentosdeRecibosEmitidos.WithholdingTax (PrimaryKey, WithholdingTaxType, WithholdingTaxAmount, FK_Payment)
 VALUES ('PW1', 'IRS', '7.00', 'PY1'), ('PW2', 'IS', '2.00', 'PY1');
@@ -93,5 +98,5 @@ VALUES ('PW1', 'IRS', '7.00', 'PY1'), ('PW2', 'IS', '2.00', 'PY1');
 INSERT INTO DocumentosComerciaisFornecedores.Invoices (PrimaryKey, NumberOfEntries) VALUES ('FIS1', '2');
 INSERT INTO DocumentosComerciaisFornecedores.Invoice (PrimaryKey, InvoiceNo, SupplierID, FK_Invoices)
 VALUES ('FI1', 'FC 2026/1', 'SUP1', 'FIS1'), ('FI2', 'FC 2026/2', 'SUP2', 'FIS1');
-INSERT INTO DocumentosComerciaisFornecedores.DocumentTotals (PrimaryKey, GrossTotal, FK_Invoice) VALUES ('FDT1', '246.00', 'FI1');
+INSERT INTO DocumentosComerciaisFornecedores.DocumentTotals (PrimaryKey, GrossTotal, FK_Invoice) VALUES ('FDT1', '246.00', 'FI1'), ('FDT2', '123.00', 'FI2');
 INSERT INTO DocumentosComerciaisFornecedores.Currency (PrimaryKey, CurrencyCode, CurrencyAmount, FK_DocumentTotals) VALUES ('FC1', 'USD', '270.00', 'FDT1');

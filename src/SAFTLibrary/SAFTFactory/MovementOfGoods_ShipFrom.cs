@@ -60,7 +60,7 @@ namespace Sections
 
         private XElement writeChildAddress(XElement xeb)
         {
-            var xee = new XElement("ShipToAddress");
+            var xee = new XElement("ShipFromAddress");
             xeb.Add(xee);
             foreach (var c in this.Address)
             {

@@ -62,30 +62,24 @@ namespace Sections
             writeChildCurrency(xeb);
         }
 
-        private XElement writeChildSettlementt(XElement xeb)
+        private void writeChildSettlementt(XElement xeb)
         {
-            XElement xSettlement = new XElement("Settlement");
-            xeb.Add(xSettlement);
-
             foreach (var settLine in this.Settlement)
             {
+                XElement xSettlement = new XElement("Settlement");
+                xeb.Add(xSettlement);
                 settLine.writeElement(xSettlement);
             }
-
-            return xSettlement;
         }
 
-        private XElement writeChildCurrency(XElement xeb)
+        private void writeChildCurrency(XElement xeb)
         {
-            XElement xCurrency = new XElement("Currency");
-            xeb.Add(xCurrency);
-
             foreach (var currLine in this.Currency)
             {
+                XElement xCurrency = new XElement("Currency");
+                xeb.Add(xCurrency);
                 currLine.writeElement(xCurrency);
             }
-
-            return xCurrency;
         }
 
 

@@ -244,8 +244,6 @@ namespace Sections
             XElement xMovementStartTime = new XElement("MovementStartTime", this.MovementStartTime);
             xeb.Add(xMovementStartTime);
 
-            XElement xFK_SalesInvoices = new XElement("FK_SalesInvoices", this.FK_SalesInvoices);
-            xeb.Add(xFK_SalesInvoices);
             this.writeChildLine(xeb);
             this.writeChildDocumentTotals(xeb);
             this.writeChildWithholdingTax(xeb);
@@ -504,7 +502,7 @@ namespace Sections
 
         private XElement writeChildAddress(XElement xeb)
         {
-            XElement xAddress = new XElement("ShipToAddress");
+            XElement xAddress = new XElement("ShipFromAddress");
             xeb.Add(xAddress);
 
             foreach (var aLine in this.Address)

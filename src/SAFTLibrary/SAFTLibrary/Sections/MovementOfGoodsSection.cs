@@ -413,15 +413,14 @@ namespace Sections
         /// Writes the Currency element
         /// </summary>
         /// <param name="xeb">Element to which the Currency element will be added..</param>
-        private XElement writeChildCurrency(XElement xeb)
+        private void writeChildCurrency(XElement xeb)
         {
-            XElement e1 = new XElement("Currency");
-            xeb.Add(e1);
             foreach (Sales_Currency c in Currency)
             {
+                XElement e1 = new XElement("Currency");
+                xeb.Add(e1);
                 c.writeElement(e1);
             }
-            return e1;
         }
 
     }

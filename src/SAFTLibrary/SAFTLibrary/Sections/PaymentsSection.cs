@@ -495,7 +495,7 @@ namespace Sections
             xeb.Add(e1);
             e1 = new XElement("SourceID", SourceID);
             xeb.Add(e1);
-            e1 = new XElement("SourceBilling", SourceBilling);
+            e1 = new XElement("SourcePayment", SourcePayment);
             xeb.Add(e1);
         }
 

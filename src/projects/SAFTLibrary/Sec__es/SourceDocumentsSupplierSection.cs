@@ -248,17 +248,14 @@ namespace Sections
 
         }
 
-        private XElement writeChildCurrency(XElement xeb)
+        private void writeChildCurrency(XElement xeb)
         {
-            XElement xm = new XElement("Currency");
-            xeb.Add(xm);
-
             foreach (var item in this.Currency)
             {
+                XElement xm = new XElement("Currency");
+                xeb.Add(xm);
                 item.writeElement(xm);
             }
-
-            return xm;
         }
 
     }
