@@ -65,11 +65,11 @@ namespace Sections
 		}
 		private void writeChildJournal(XElement xeb)
 		{
-			foreach (Journal trans in this.Journal)
+			foreach (Journal j in this.Journal)
 			{
 				XElement journal = new XElement("Journal");
 				xeb.Add(journal);
-				trans.writeElement(journal);
+				j.writeElement(journal);
 			}
 		}
 	}
@@ -94,9 +94,9 @@ namespace Sections
 			{
 				this.Transaction = conn.Query<Transaction>(@"SELECT * FROM MovimentosContabilisticos.[Transaction] WHERE FK_Journal = @PrimaryKey", new { PrimaryKey = this.PrimaryKey }).ToList();
 
-				foreach (Transaction j in this.Transaction)
+				foreach (Transaction trans in this.Transaction)
 				{
-					j.processChild();
+					trans.processChild();
 				}
 
 				return;

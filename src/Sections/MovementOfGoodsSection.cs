@@ -14,12 +14,12 @@ namespace Sections
         {
             using (IDbConnection cnn = new SqlConnection(sqlConnection))
             {
-                List<MovementOfGoods> generic = cnn.Query<MovementOfGoods>("SELECT * FROM DocumentosdeMovimentaçãodeMercadorias.MovementOfGoods").ToList();
-                foreach (var o in generic)
+                List<MovementOfGoods> movementOfGoodsList = cnn.Query<MovementOfGoods>("SELECT * FROM DocumentosdeMovimentaçãodeMercadorias.MovementOfGoods").ToList();
+                foreach (var o in movementOfGoodsList)
                 {
                     o.processChild();
                 }
-                return generic;
+                return movementOfGoodsList;
             }
         }
     }

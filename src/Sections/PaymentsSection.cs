@@ -111,14 +111,14 @@ namespace Sections
             xeb.Add(e1);
             e1 = new XElement("TotalCredit", TotalCredit);
             xeb.Add(e1);
-            writeChildWorkDocument(xeb);
+            writeChildPayment(xeb);
         }
 
         /// <summary>
         /// Writes the Payment element
         /// </summary>
         /// <param name="xeb">Element to which the Payment element will be added..</param>
-        private void writeChildWorkDocument(XElement xeb)
+        private void writeChildPayment(XElement xeb)
         {
             foreach(Payments_Payment p in Payment)
             {

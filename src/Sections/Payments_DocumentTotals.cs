@@ -58,11 +58,11 @@ namespace Sections
             XElement xGrossTotal = new XElement("GrossTotal", this.GrossTotal);
             xeb.Add(xGrossTotal);
 
-            writeChildSettlementt(xeb);
+            writeChildSettlement(xeb);
             writeChildCurrency(xeb);
         }
 
-        private void writeChildSettlementt(XElement xeb)
+        private void writeChildSettlement(XElement xeb)
         {
             foreach (var settLine in this.Settlement)
             {

@@ -16,14 +16,14 @@ namespace Sections
         {
             using (IDbConnection sqlConn = new SqlConnection(sqlConnection))
             {
-                var linesList = sqlConn.Query<SalesInvoices>("SELECT * FROM DocumentosdeVenda.SalesInvoices").ToList();
+                var salesInvoicesList = sqlConn.Query<SalesInvoices>("SELECT * FROM DocumentosdeVenda.SalesInvoices").ToList();
 
-                foreach (var aLine in linesList)
+                foreach (var salesInvoices in salesInvoicesList)
                 {
-                    aLine.processChild();
+                    salesInvoices.processChild();
                 }
 
-                return linesList;
+                return salesInvoicesList;
             }
         }
     }
@@ -50,34 +50,34 @@ namespace Sections
             {
                 this.Invoice = sqlConn.Query<Sales_Invoice>("SELECT * FROM DocumentosdeVenda.Invoice WHERE FK_SalesInvoices = @PrimaryKey", new { PrimaryKey = this.PrimaryKey }).ToList();
 
-                foreach (var aLine in this.Invoice)
+                foreach (var invoice in this.Invoice)
                 {
-                    aLine.processChild();
+                    invoice.processChild();
                 }
             }
         }
 
         public void writeElement(XElement xeb)
         {
-            XElement xFiscalYear = new XElement("NumberOfEntries", this.NumberOfEntries);
-            xeb.Add(xFiscalYear);
+            XElement xNumberOfEntries = new XElement("NumberOfEntries", this.NumberOfEntries);
+            xeb.Add(xNumberOfEntries);
 
-            XElement xStartDate = new XElement("TotalDebit", this.TotalDebit);
-            xeb.Add(xStartDate);
+            XElement xTotalDebit = new XElement("TotalDebit", this.TotalDebit);
+            xeb.Add(xTotalDebit);
 
-            XElement xEndDate = new XElement("TotalCredit", this.TotalCredit);
-            xeb.Add(xEndDate);
+            XElement xTotalCredit = new XElement("TotalCredit", this.TotalCredit);
+            xeb.Add(xTotalCredit);
 
             this.writeChildInvoice(xeb);
         }
 
         private void writeChildInvoice(XElement xeb)
         {
-            foreach (var aLine in this.Invoice)
+            foreach (var invoice in this.Invoice)
             {
-                XElement xGeneralLedgerEntries = new XElement("Invoice");
-                xeb.Add(xGeneralLedgerEntries);
-                aLine.writeElement(xGeneralLedgerEntries);
+                XElement xInvoice = new XElement("Invoice");
+                xeb.Add(xInvoice);
+                invoice.writeElement(xInvoice);
             }
         }
     }
@@ -145,9 +145,9 @@ namespace Sections
             {
                 this.ShipTo = sqlConn.Query<ShipTo>("SELECT * FROM DocumentosdeVenda.ShipTo WHERE FK_Invoice = @PrimaryKey", new { PrimaryKey = this.PrimaryKey }).ToList();
 
-                foreach (var aLine in this.ShipTo)
+                foreach (var shipTo in this.ShipTo)
                 {
-                    aLine.processChild();
+                    shipTo.processChild();
                 }
             }
         }
@@ -158,9 +158,9 @@ namespace Sections
             {
                 this.ShipFrom = sqlConn.Query<ShipFrom>("SELECT * FROM DocumentosdeVenda.ShipFrom WHERE FK_Invoice = @PrimaryKey", new { PrimaryKey = this.PrimaryKey }).ToList();
 
-                foreach (var aLine in this.ShipFrom)
+                foreach (var shipFrom in this.ShipFrom)
                 {
-                    aLine.processChild();
+                    shipFrom.processChild();
                 }
             }
         }
@@ -184,9 +184,9 @@ namespace Sections
             {
                 this.DocumentTotals = sqlConn.Query<Sales_DocumentTotals>("SELECT * FROM DocumentosdeVenda.DocumentTotals WHERE FK_Invoice = @PrimaryKey", new { PrimaryKey = this.PrimaryKey }).ToList();
 
-                foreach (var aLine in this.DocumentTotals)
+                foreach (var documentTotals in this.DocumentTotals)
                 {
-                    aLine.processChild();
+                    documentTotals.processChild();
                 }
             }
         }
@@ -327,9 +327,9 @@ namespace Sections
         {
             foreach (var withholdingTax in this.WithholdingTax)
             {
-                XElement xDocumentTotals = new XElement("WithholdingTax");
-                xeb.Add(xDocumentTotals);
-                withholdingTax.writeElement(xDocumentTotals);
+                XElement xWithholdingTax = new XElement("WithholdingTax");
+                xeb.Add(xWithholdingTax);
+                withholdingTax.writeElement(xWithholdingTax);
             }
         }
     }
@@ -446,9 +446,9 @@ namespace Sections
             XElement xAddress = new XElement("ShipToAddress");
             xeb.Add(xAddress);
 
-            foreach (var aLine in this.Address)
+            foreach (var address in this.Address)
             {
-                aLine.writeElement(xAddress);
+                address.writeElement(xAddress);
             }
 
             return xAddress;
@@ -505,9 +505,9 @@ namespace Sections
             XElement xAddress = new XElement("ShipFromAddress");
             xeb.Add(xAddress);
 
-            foreach (var aLine in this.Address)
+            foreach (var address in this.Address)
             {
-                aLine.writeElement(xAddress);
+                address.writeElement(xAddress);
             }
 
             return xAddress;

@@ -72,7 +72,7 @@ namespace Sections
 
             writeChildCurrency(xeb);
 
-            writeChildSettlementt(xeb);
+            writeChildSettlement(xeb);
 
             writeChildPayment(xeb);
 
@@ -90,7 +90,7 @@ namespace Sections
             }
         }
 
-        private void writeChildSettlementt(XElement xeb)
+        private void writeChildSettlement(XElement xeb)
         {
             foreach (var item in this.Settlement)
             {

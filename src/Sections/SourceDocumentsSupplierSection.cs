@@ -144,9 +144,9 @@ namespace Sections
             {
                 DocumentTotals = db.Query<DocumentTotals>("SELECT * FROM DocumentosComerciaisFornecedores.DocumentTotals WHERE FK_Invoice = @PrimaryKey", new { PrimaryKey }).ToList();
 
-                foreach (DocumentTotals inv in DocumentTotals)
+                foreach (DocumentTotals totals in DocumentTotals)
                 {
-                    inv.processChild();
+                    totals.processChild();
                 }
             }
 
