@@ -14,10 +14,10 @@ namespace RsaSha1Pem
 {
 	public static class RsaShaBoucyCripto
 	{
-		public static string signStringKey(String data, String privateKeyFile)
+		public static string signStringKey(String data, String privateKey)
 			{
 				AsymmetricCipherKeyPair keys;
-				using (var reader = new StringReader(privateKeyFile))
+				using (var reader = new StringReader(privateKey))
 					{
 						keys = (AsymmetricCipherKeyPair)new PemReader(reader).ReadObject();
 					}
@@ -34,26 +34,24 @@ namespace RsaSha1Pem
 
 		public static bool verifyStringKey(String data, String signature, String publicKey)
 			{
-				string	copy_and_past =	publicKey;
-					
 				string public_key;
-					using (var reader = new StringReader(copy_and_past))
+					using (var reader = new StringReader(publicKey))
 					{
 						public_key = reader.ReadToEnd();
 					}
 					
-				RsaKeyParameters public_keyKey =  PublicKeyFactory.CreateKey(Convert.FromBase64String(public_key
+				RsaKeyParameters publicKeyParameters =  PublicKeyFactory.CreateKey(Convert.FromBase64String(public_key
 							.Trim()
 							.Replace("-----BEGIN PUBLIC KEY-----", "")
 							.Replace("-----END PUBLIC KEY-----", "")
 							)) as RsaKeyParameters;
 
 				byte[] signatureBytes = Convert.FromBase64String(signature);
-				byte[] bmessageBytes =   System.Text.Encoding.UTF8.GetBytes(data);
+				byte[] messageBytes =   System.Text.Encoding.UTF8.GetBytes(data);
 
 				ISigner signer =   SignerUtilities.GetSigner("Sha1WithRSA");
-				signer.Init(false, public_keyKey);
-				signer.BlockUpdate(bmessageBytes, 0, bmessageBytes.Length);
+				signer.Init(false, publicKeyParameters);
+				signer.BlockUpdate(messageBytes, 0, messageBytes.Length);
 				return signer.VerifySignature(signatureBytes);
 
 			}
@@ -77,15 +75,15 @@ namespace RsaSha1Pem
 
 			}
 			
-		public static bool verifyUsingPublicKeyPemFile(String data, String signature, String publicKey)
+		public static bool verifyUsingPublicKeyPemFile(String data, String signature, String publicKeyFile)
 			{
 				string public_key;
-					using (StreamReader sr = File.OpenText(publicKey))
+					using (StreamReader sr = File.OpenText(publicKeyFile))
 					{
 						public_key = sr.ReadToEnd();
 					}
 					
-				RsaKeyParameters public_keyKey =  PublicKeyFactory.CreateKey(Convert.FromBase64String(public_key
+				RsaKeyParameters publicKeyParameters =  PublicKeyFactory.CreateKey(Convert.FromBase64String(public_key
 							.Trim()
 							.Replace("-----BEGIN PUBLIC KEY-----", "")
 							.Replace("-----END PUBLIC KEY-----", "")
@@ -93,11 +91,11 @@ namespace RsaSha1Pem
 			
 							
 				byte[] signatureBytes = Convert.FromBase64String(signature);
-				byte[] bmessageBytes =   System.Text.Encoding.UTF8.GetBytes(data);
+				byte[] messageBytes =   System.Text.Encoding.UTF8.GetBytes(data);
 
 				ISigner signer =   SignerUtilities.GetSigner("Sha1WithRSA");
-				signer.Init(false, public_keyKey);
-				signer.BlockUpdate(bmessageBytes, 0, bmessageBytes.Length);
+				signer.Init(false, publicKeyParameters);
+				signer.BlockUpdate(messageBytes, 0, messageBytes.Length);
 				return signer.VerifySignature(signatureBytes);
 
 			}
